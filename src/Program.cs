@@ -27,7 +27,7 @@ namespace Updater
                          \______/                                                ";
             Console.WriteLine(banner);
             Thread.Sleep(1000);
-            var url = "https://raw.githubusercontent.com/example-user/bingoexv/master/";
+            var url = args.Length > 0 ? args[0] : "https://raw.githubusercontent.com/example-user/bingoexv/master/";
             Console.WriteLine("Bat dau thuc hien tai file tu: " + url);
             Console.WriteLine("-------------------------------");
             var files = new[] {
