@@ -31,7 +31,7 @@ closing() {
   wait_started "$tmp/closing" && rm "$tmp/closing/BingoEXV.Win.started"
   run closing "$here/stubs/server"
   kill "$app" 2>/dev/null
-  wait "$app" 2>/dev/null
+  wait "$app"
   (($? == 137))
 }
 
